@@ -148,6 +148,10 @@ namespace WirteWords
             Aspose.Pdf.License licensePDF = new Aspose.Pdf.License();
             licensePDF.SetLicense(lpath);
 
+            SetWrite(args);
+        }
+        public static void SetWrite(string[] args)
+        {
             if (args.Length > 0)
             {
                 string WritePath = args[0];
