@@ -93,9 +93,10 @@ namespace WirteWords.Tests
         }
 
         [Theory]
+        [InlineData("TextPB_ini", "\"{0}/C:\\my dir\\p001.docx\"", "{0}/C:\\my dir\\PB_p001.docx")]
         [InlineData("TextPB_ini", "\"{0}/C:\\Documents and Settings\\p001.docx\"", "{0}/C:\\Documents and Settings\\PB_p001.docx")]
         [InlineData("TextPB_ini", "{0}/C:\\p001.docx", "{0}/C:\\PB_p001.docx")]
-        [InlineData("TextBJ_ini", "\"{0}/C:\\Documents and Settings\\p001.docx\"", "{0}/C:\\Documents and Settings\\BJ_p001.docx")]
+        [InlineData("TextBJ_ini", "\"{0}/C:\\my dir\\p001.docx\"", "{0}/C:\\my dir\\BJ_p001.docx")]
         public void Ini_ReadsTheLastLine_WithTheFileNameQuotedWhereItHoldsSpaces(string command, string name, string written)
         {
             string ini = Path.Combine(dir, "w.ini");

@@ -662,7 +662,7 @@ namespace WirteWords
                         nNum++;
                     }
                     if (isaa)
-                        nNum -= 2;
+                        nNum -= 1;
                     string[] arrIni = new string[nNum];
                     foreach (string s in strText.Split(sp))
                     {
@@ -723,7 +723,7 @@ namespace WirteWords
                         nNum++;
                     }
                     if (isaa)
-                        nNum -= 2;
+                        nNum -= 1;
                     string[] arrIni = new string[nNum];
                     foreach (string s in strText.Split(sp))
                     {
