@@ -72,10 +72,9 @@ namespace Aspose.Pdf.Facades
             try
             {
                 // the reader asks for a password only where the PDF is locked by one, and is stopped there
-                PdfDocument doc = PdfReader.Open(stream, PdfDocumentOpenMode.Import, args => { IsEncrypted = true; args.Abort = true; });
-                // one that opens with the empty user password still keeps its encryption dictionary
-                IsEncrypted = doc.SecurityHandler.Elements.ContainsKey("/Filter");
-                doc.Dispose();
+                using (PdfDocument doc = PdfReader.Open(stream, PdfDocumentOpenMode.Import, args => { IsEncrypted = true; args.Abort = true; }))
+                    // one that opens with the empty user password still keeps its encryption dictionary
+                    IsEncrypted = doc.SecurityHandler.Elements.ContainsKey("/Filter");
             }
             catch (Exception)
             {
