@@ -96,7 +96,9 @@ namespace WirteWords.Tests
         [InlineData("TextPB_ini", "\"{0}/C:\\my dir\\p001.docx\"", "{0}/C:\\my dir\\PB_p001.docx")]
         [InlineData("TextPB_ini", "\"{0}/C:\\Documents and Settings\\p001.docx\"", "{0}/C:\\Documents and Settings\\PB_p001.docx")]
         [InlineData("TextPB_ini", "{0}/C:\\p001.docx", "{0}/C:\\PB_p001.docx")]
+        [InlineData("TextPB_ini", "\"{0}/C:\\p001.docx\"", "{0}/C:\\PB_p001.docx")]
         [InlineData("TextBJ_ini", "\"{0}/C:\\my dir\\p001.docx\"", "{0}/C:\\my dir\\BJ_p001.docx")]
+        [InlineData("TextBJ_ini", "\"{0}/C:\\p001.docx\"", "{0}/C:\\BJ_p001.docx")]
         public void Ini_ReadsTheLastLine_WithTheFileNameQuotedWhereItHoldsSpaces(string command, string name, string written)
         {
             string ini = Path.Combine(dir, "w.ini");
@@ -105,6 +107,17 @@ namespace WirteWords.Tests
             Program.SetWrite(new[] { command, ini });
 
             Assert.Equal("你好", Read(string.Format(written, dir)).InnerText.Trim());
+        }
+
+        [Fact]
+        public void TextPB_ini_KeepsAPositiveSizeForABoxDrawnBackwards()
+        {
+            string ini = Path.Combine(dir, "w.ini");
+            File.WriteAllText(ini, "TextPB " + dir + "/p.docx 794 1123 5L2g5aW9 200 40 10 10");
+
+            Program.SetWrite(new[] { "TextPB_ini", ini });
+
+            Assert.Contains("margin-left:150pt;margin-top:30pt;width:142pt;height:22pt", Read(dir + "/p.docx").Descendants<V.Rectangle>().Single().Style.Value);
         }
 
         [Theory]

@@ -657,7 +657,7 @@ namespace WirteWords
                     bool isaa = false;
                     foreach (string s in strText.Split(sp))
                     {
-                        if (nNum == 1 && s.Contains("\""))
+                        if (nNum == 1 && s.Split('"').Length == 2)
                             isaa = true;
                         nNum++;
                     }
@@ -667,8 +667,7 @@ namespace WirteWords
                     foreach (string s in strText.Split(sp))
                     {
 
-                        if (s.Contains("\""))
-                            count++;
+                        count += s.Split('"').Length - 1;
                         if (count == 0 || count > 2)
                         {
                             arrIni[nSeg] = s;
@@ -718,7 +717,7 @@ namespace WirteWords
                     bool isaa = false;
                     foreach (string s in strText.Split(sp))
                     {
-                        if (nNum == 1 && s.Contains("\""))
+                        if (nNum == 1 && s.Split('"').Length == 2)
                             isaa = true;
                         nNum++;
                     }
@@ -728,8 +727,7 @@ namespace WirteWords
                     foreach (string s in strText.Split(sp))
                     {
 
-                        if (s.Contains("\""))
-                            count++;
+                        count += s.Split('"').Length - 1;
                         if (count == 0 || count > 2)
                         {
                             arrIni[nSeg] = s;
@@ -821,6 +819,14 @@ namespace WirteWords
 
                 int nWidth = (Multiple - int.Parse(args[n + 1])) * 72 / 96;
                 int nHeight = (PrientMultiple - int.Parse(args[n + 2])) * 72 / 96;
+                if (nWidth < 0)
+                {
+                    nWidth = nWidth * -1;
+                }
+                if (nHeight < 0)
+                {
+                    nHeight = nHeight * -1;
+                }
                 double nMaxFont = GetMaxFont_PB(nWidth, nHeight, strText);
                 Shape sp = ShapeMore_PB(doc, strText, X, Y, nWidth, nHeight, nMaxFont);
                 builder.InsertNode(sp);
