@@ -35,24 +35,24 @@ namespace WirteWords
         #region 报建图片生成word
         //报建
         //获取间距字符
-        static string GetSpase_BJ(int nWidth, DocumentBuilder builder)
+        static string GetSpace_BJ(int nWidth, DocumentBuilder builder)
         {
             builder.Font.Size = 10;
-            string sSpase = "";
+            string sSpace = "";
             for (int n = 0; n <= nWidth / 7f; n++)
             {
-                sSpase += " ";
+                sSpace += " ";
             }
-            builder.Write(sSpase);
-            return sSpase;
+            builder.Write(sSpace);
+            return sSpace;
         }
 
         //获取字体大小 根据宽度
         //说明： 西文字体平均宽度为中文文字宽度的1/2  单位宽度为cm=72px  72px printer=96 px viewer 
-        static double ST_GetFontSize_Width_BJ(double dWidth, int nSongTiCount, int nSongTiChConut)
+        static double ST_GetFontSize_Width_BJ(double dWidth, int nSongTiCount, int nSongTiChCount)
         {
             double nFontSize = 12;
-            nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChConut);  //换行计算字体大小
+            nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChCount);  //换行计算字体大小
                 //计算字体大小 判断是否与word字体库接近
                 double[] arr = { 6.5, 7.5, 8, 9, 10, 10.5, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26 };
                 for (int i = 0; i < 22; i++)
@@ -77,10 +77,10 @@ namespace WirteWords
 
         //批量
         //获取字体大小 根据宽度  说明： 西文字体平均宽度为中文文字宽度的1/2  单位宽度为cm=72px  72px printer=96 px viewer 
-        static double ST_GetFontSize_Width_PB(double dWidth, int nSongTiCount, int nSongTiChConut)
+        static double ST_GetFontSize_Width_PB(double dWidth, int nSongTiCount, int nSongTiChCount)
         {
             double nFontSize = 12;
-            nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChConut);  //换行计算字体大小
+            nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChCount);  //换行计算字体大小
                 //计算字体大小 判断是否与word字体库接近
                 double[] arr = { 6.5, 7.5, 8, 9, 10, 10.5, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26 };
                 for (int i = 0; i < 22; i++)
@@ -154,9 +154,9 @@ namespace WirteWords
         {
             if (args.Length > 0)
             {
-                string WritePath = args[0];
+                string Command = args[0];
                 //生成PB
-                if (WritePath == "TextPB")
+                if (Command == "TextPB")
                 {
                     string FileName = args[1];
 
@@ -216,11 +216,11 @@ namespace WirteWords
                         strText = DecodeBase64(strText);
                         int X = int.Parse(args[n + 1]) * 72 / 96;
                         int Y = int.Parse(args[n + 2]) * 72 / 96;
-                        int Multiple = int.Parse(args[n + 3]);
-                        int PrientMultiple = int.Parse(args[n + 4]);
+                        int Right = int.Parse(args[n + 3]);
+                        int Bottom = int.Parse(args[n + 4]);
 
-                        int nWidth = (Multiple - int.Parse(args[n + 1])) * 72 / 96;
-                        int nHeight = (PrientMultiple - int.Parse(args[n + 2])) * 72 / 96;
+                        int nWidth = (Right - int.Parse(args[n + 1])) * 72 / 96;
+                        int nHeight = (Bottom - int.Parse(args[n + 2])) * 72 / 96;
                         if (nWidth < 0)
                         {
                             nWidth = nWidth * -1;
@@ -240,7 +240,7 @@ namespace WirteWords
                     }
                     doc.Save(FileName);
                 }
-                if (WritePath == "AddWord")
+                if (Command == "AddWord")
                 {
 
                     string FileName = args[1];
@@ -337,7 +337,7 @@ namespace WirteWords
                     }
                 }
                 //合并PB
-                else if (WritePath == "AddWordPB")
+                else if (Command == "AddWordPB")
                 {
                     string FileName = args[1];
                     string Stem = args[2];
@@ -389,7 +389,7 @@ namespace WirteWords
                     }
                 }
                 //合并报建
-                else if (WritePath == "AddWordBJ")
+                else if (Command == "AddWordBJ")
                 {
 
                     string FileName = args[1];
@@ -442,7 +442,7 @@ namespace WirteWords
                     }
                 }
                 //生成报建
-                else if (WritePath == "TextBJ")
+                else if (Command == "TextBJ")
                 {
                     string FileName = args[1];
 
@@ -499,7 +499,7 @@ namespace WirteWords
                     builder.Font.Scaling = 110;
 
 
-                    int X1 = 0, Y1 = 0, Multiple1 = 0, PrientMultiple1 = 0;
+                    int X1 = 0, Y1 = 0, Right1 = 0, Bottom1 = 0;
                     int iAddSpace = 24;//一行高度
 
                     for (int n = 4; n < args.Length; n = n + 5)
@@ -511,8 +511,8 @@ namespace WirteWords
                         {
                             X1 = int.Parse(args[n + 1]);
                             Y1 = int.Parse(args[n + 2]);
-                            Multiple1 = int.Parse(args[n + 3]);
-                            PrientMultiple1 = int.Parse(args[n + 4]);
+                            Right1 = int.Parse(args[n + 3]);
+                            Bottom1 = int.Parse(args[n + 4]);
                             if (Y1 != 0)
                             {
                                 for (int nLine = 0; nLine <= (Y1 / iAddSpace); nLine++)
@@ -520,7 +520,7 @@ namespace WirteWords
                                     builder.Write("\r\n");
                                 }
                             }
-                            GetSpase_BJ(X1, builder);
+                            GetSpace_BJ(X1, builder);
 
                             double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                             int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
@@ -534,15 +534,15 @@ namespace WirteWords
                         {
                             int X = int.Parse(args[n + 1]);
                             int Y = int.Parse(args[n + 2]);
-                            int Multiple = int.Parse(args[n + 3]);
-                            int PrientMultiple = int.Parse(args[n + 4]);
+                            int Right = int.Parse(args[n + 3]);
+                            int Bottom = int.Parse(args[n + 4]);
 
                             int TongJi = 4;//统计范围
 
-                            if ((PrientMultiple > PrientMultiple1 - TongJi && PrientMultiple < PrientMultiple1 + TongJi) || (Y > Y1 - TongJi && Y < Y1 + TongJi))
+                            if ((Bottom > Bottom1 - TongJi && Bottom < Bottom1 + TongJi) || (Y > Y1 - TongJi && Y < Y1 + TongJi))
                             {
 
-                                GetSpase_BJ(X - Multiple1, builder);
+                                GetSpace_BJ(X - Right1, builder);
 
                                 double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                                 int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
@@ -551,21 +551,21 @@ namespace WirteWords
                                 builder.ParagraphFormat.LineSpacingRule = LineSpacingRule.Multiple;
                                 builder.ParagraphFormat.LineSpacing = 14.4;
                                 builder.Write(strText);
-                                Multiple1 = Multiple;
-                                PrientMultiple1 = (PrientMultiple1 + PrientMultiple) / 2;
+                                Right1 = Right;
+                                Bottom1 = (Bottom1 + Bottom) / 2;
                             }
                             else
                             {
 
-                                for (int nLine = 0; nLine <= ((Y - PrientMultiple1) / iAddSpace); nLine++)
+                                for (int nLine = 0; nLine <= ((Y - Bottom1) / iAddSpace); nLine++)
                                 {
                                     builder.Write("\r\n");
                                 }
                                 X1 = X;
                                 Y1 = Y;
-                                Multiple1 = Multiple;
-                                PrientMultiple1 = PrientMultiple;
-                                GetSpase_BJ(X, builder);
+                                Right1 = Right;
+                                Bottom1 = Bottom;
+                                GetSpace_BJ(X, builder);
 
                                 double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                                 int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
@@ -585,20 +585,20 @@ namespace WirteWords
                     doc.Save(FileName);
                 }
                 //PDF输出软件
-                else if (WritePath == "pdfOutSave")
+                else if (Command == "pdfOutSave")
                 {
                     string filepath = args[1];
                     string freefilepath = args[2];
-                    string strPpassword = args[3];
+                    string strPassword = args[3];
                     FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
                     string type = Path.GetExtension(filepath).ToLower();
                     Aspose.Pdf.Facades.PdfFileInfo pdffile = new Aspose.Pdf.Facades.PdfFileInfo();
                     pdffile.BindPdf(fs);
-                    if (pdffile.IsEncrypted && strPpassword != "BELVIREL")
+                    if (pdffile.IsEncrypted && strPassword != "BELVIREL")
                     {
                         try
                         {
-                            Aspose.Pdf.Document doc = new Aspose.Pdf.Document(fs, strPpassword);
+                            Aspose.Pdf.Document doc = new Aspose.Pdf.Document(fs, strPassword);
                             int pagecount = doc.Pages.Count;
                             doc.Save(freefilepath);
                             doc.FreeMemory();
@@ -633,7 +633,7 @@ namespace WirteWords
                         }
                     }
                 }
-                else if (WritePath == "TextPB_ini")
+                else if (Command == "TextPB_ini")
                 {
                     StreamReader sr = new StreamReader(args[1], System.Text.Encoding.Default);
                     string line = "";
@@ -654,14 +654,14 @@ namespace WirteWords
                     int nSeg = 0;
                     int count = 0;
                     string longstr = "";
-                    bool isaa = false;
+                    bool isNameSplit = false;
                     foreach (string s in strText.Split(sp))
                     {
                         if (nNum == 1 && s.Split('"').Length == 2)
-                            isaa = true;
+                            isNameSplit = true;
                         nNum++;
                     }
-                    if (isaa)
+                    if (isNameSplit)
                         nNum -= 1;
                     string[] arrIni = new string[nNum];
                     foreach (string s in strText.Split(sp))
@@ -692,7 +692,7 @@ namespace WirteWords
                     SetWrite_PB(arrIni, nSeg);
 
                 }
-                else if (WritePath == "TextBJ_ini")
+                else if (Command == "TextBJ_ini")
                 {
                     StreamReader sr = new StreamReader(args[1], System.Text.Encoding.Default);
                     string line = "";
@@ -714,14 +714,14 @@ namespace WirteWords
                     int nSeg = 0;
                     int count = 0;
                     string longstr = "";
-                    bool isaa = false;
+                    bool isNameSplit = false;
                     foreach (string s in strText.Split(sp))
                     {
                         if (nNum == 1 && s.Split('"').Length == 2)
-                            isaa = true;
+                            isNameSplit = true;
                         nNum++;
                     }
-                    if (isaa)
+                    if (isNameSplit)
                         nNum -= 1;
                     string[] arrIni = new string[nNum];
                     foreach (string s in strText.Split(sp))
@@ -814,11 +814,11 @@ namespace WirteWords
                 strText = DecodeBase64(strText);
                 int X = int.Parse(args[n + 1]) * 72 / 96;
                 int Y = int.Parse(args[n + 2]) * 72 / 96;
-                int Multiple = int.Parse(args[n + 3]);
-                int PrientMultiple = int.Parse(args[n + 4]);
+                int Right = int.Parse(args[n + 3]);
+                int Bottom = int.Parse(args[n + 4]);
 
-                int nWidth = (Multiple - int.Parse(args[n + 1])) * 72 / 96;
-                int nHeight = (PrientMultiple - int.Parse(args[n + 2])) * 72 / 96;
+                int nWidth = (Right - int.Parse(args[n + 1])) * 72 / 96;
+                int nHeight = (Bottom - int.Parse(args[n + 2])) * 72 / 96;
                 if (nWidth < 0)
                 {
                     nWidth = nWidth * -1;
@@ -897,7 +897,7 @@ namespace WirteWords
             builder.Font.Scaling = 110;
 
 
-            int X1 = 0, Y1 = 0, Multiple1 = 0, PrientMultiple1 = 0;
+            int X1 = 0, Y1 = 0, Right1 = 0, Bottom1 = 0;
             int iAddSpace = 24;//一行高度
 
             for (int n = 4; n < Length; n = n + 5)
@@ -909,8 +909,8 @@ namespace WirteWords
                 {
                     X1 = int.Parse(args[n + 1]);
                     Y1 = int.Parse(args[n + 2]);
-                    Multiple1 = int.Parse(args[n + 3]);
-                    PrientMultiple1 = int.Parse(args[n + 4]);
+                    Right1 = int.Parse(args[n + 3]);
+                    Bottom1 = int.Parse(args[n + 4]);
                     if (Y1 != 0)
                     {
                         for (int nLine = 0; nLine <= (Y1 / iAddSpace); nLine++)
@@ -918,7 +918,7 @@ namespace WirteWords
                             builder.Write("\r\n");
                         }
                     }
-                    GetSpase_BJ(X1, builder);
+                    GetSpace_BJ(X1, builder);
 
                     double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                     int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
@@ -932,15 +932,15 @@ namespace WirteWords
                 {
                     int X = int.Parse(args[n + 1]);
                     int Y = int.Parse(args[n + 2]);
-                    int Multiple = int.Parse(args[n + 3]);
-                    int PrientMultiple = int.Parse(args[n + 4]);
+                    int Right = int.Parse(args[n + 3]);
+                    int Bottom = int.Parse(args[n + 4]);
 
                     int TongJi = 4;//统计范围
 
-                    if ((PrientMultiple > PrientMultiple1 - TongJi && PrientMultiple < PrientMultiple1 + TongJi) || (Y > Y1 - TongJi && Y < Y1 + TongJi))
+                    if ((Bottom > Bottom1 - TongJi && Bottom < Bottom1 + TongJi) || (Y > Y1 - TongJi && Y < Y1 + TongJi))
                     {
 
-                        GetSpase_BJ(X - Multiple1, builder);
+                        GetSpace_BJ(X - Right1, builder);
 
                         double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                         int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
@@ -949,21 +949,21 @@ namespace WirteWords
                         builder.ParagraphFormat.LineSpacingRule = LineSpacingRule.Multiple;
                         builder.ParagraphFormat.LineSpacing = 14.4;
                         builder.Write(strText);
-                        Multiple1 = Multiple;
-                        PrientMultiple1 = (PrientMultiple1 + PrientMultiple) / 2;
+                        Right1 = Right;
+                        Bottom1 = (Bottom1 + Bottom) / 2;
                     }
                     else
                     {
 
-                        for (int nLine = 0; nLine <= ((Y - PrientMultiple1) / iAddSpace); nLine++)
+                        for (int nLine = 0; nLine <= ((Y - Bottom1) / iAddSpace); nLine++)
                         {
                             builder.Write("\r\n");
                         }
                         X1 = X;
                         Y1 = Y;
-                        Multiple1 = Multiple;
-                        PrientMultiple1 = PrientMultiple;
-                        GetSpase_BJ(X, builder);
+                        Right1 = Right;
+                        Bottom1 = Bottom;
+                        GetSpace_BJ(X, builder);
 
                         double nWidth = (double.Parse(args[n + 3]) - double.Parse(args[n + 1])) * 72f / 96f;
                         int nHeight = (int.Parse(args[n + 4]) - int.Parse(args[n + 2])) * 72 / 96;
