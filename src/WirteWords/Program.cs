@@ -55,7 +55,7 @@ namespace WirteWords
             nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChCount);  //换行计算字体大小
                 //计算字体大小 判断是否与word字体库接近
                 double[] arr = { 6.5, 7.5, 8, 9, 10, 10.5, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26 };
-                for (int i = 0; i < 22; i++)
+                for (int i = 0; i < arr.Length; i++)
                 {
                     if (nFontSize <= arr[i])
                     {
@@ -83,7 +83,7 @@ namespace WirteWords
             nFontSize = dWidth * 72f / 96f / (nSongTiCount + nSongTiChCount);  //换行计算字体大小
                 //计算字体大小 判断是否与word字体库接近
                 double[] arr = { 6.5, 7.5, 8, 9, 10, 10.5, 11, 12, 13, 14, 15, 16, 17, 18, 19, 20, 21, 22, 23, 24, 25, 26 };
-                for (int i = 0; i < 22; i++)
+                for (int i = 0; i < arr.Length; i++)
                 {
                     if (nFontSize <= arr[i])
                     {
