@@ -39,8 +39,6 @@ namespace Aspose.Pdf
                     doc.AddPage(page);
         }
 
-        public PdfPages Pages => doc.Pages;
-
         // a PDF needs a page: an empty document is saved as one blank page
         public void Save(string path)
         {

@@ -591,7 +591,6 @@ namespace WirteWords
                     string freefilepath = args[2];
                     string strPassword = args[3];
                     FileStream fs = new FileStream(filepath, FileMode.Open, FileAccess.Read);
-                    string type = Path.GetExtension(filepath).ToLower();
                     Aspose.Pdf.Facades.PdfFileInfo pdffile = new Aspose.Pdf.Facades.PdfFileInfo();
                     pdffile.BindPdf(fs);
                     if (pdffile.IsEncrypted && strPassword != "BELVIREL")
@@ -599,15 +598,12 @@ namespace WirteWords
                         try
                         {
                             Aspose.Pdf.Document doc = new Aspose.Pdf.Document(fs, strPassword);
-                            int pagecount = doc.Pages.Count;
                             doc.Save(freefilepath);
                             doc.FreeMemory();
                             doc.Dispose();
                         }
-                        catch (Exception ep)
+                        catch (Exception)
                         {
-                            var strError = ep.Message;
-
                             Aspose.Pdf.Document emptydoc = new Aspose.Pdf.Document();
                             freefilepath = freefilepath.Replace("pdf", "ini");
                             emptydoc.Save(freefilepath);
@@ -618,15 +614,12 @@ namespace WirteWords
                         try
                         {
                             Aspose.Pdf.Document doc = new Aspose.Pdf.Document(fs);
-                            int pagecount = doc.Pages.Count;
                             doc.Save(freefilepath);
                             doc.FreeMemory();
                             doc.Dispose();
                         }
-                        catch (Exception ep)
+                        catch (Exception)
                         {
-                            var strError = ep.Message;
-
                             Aspose.Pdf.Document emptydoc = new Aspose.Pdf.Document();
                             freefilepath = freefilepath.Replace("pdf", "ini");
                             emptydoc.Save(freefilepath);
